@@ -1,0 +1,8 @@
+namespace DriverUninstaller
+{
+	interface IInstaller
+	{
+		void RunInstallerAndWaitForExit();
+		void RunUninstallerAndWaitForExit();
+	}
+}

@@ -1,0 +1,12 @@
+namespace ATCommandProcessorEngine.AtCommands
+{
+    public class EmptyCommandResponse : AtCommandResponse
+    {
+        #region Constructors
+        public EmptyCommandResponse()
+        {
+            
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,72 @@
+/*
+ * Sends AT+COPS? and builds a NetworkRegistrationStatusResponse by hand from the match. The
+ * selection mode is required, while format, operator and status are read only when the optional
+ * tail is present. The wait time is given in seconds and reported in milliseconds.
+ */
+using System.Text.RegularExpressions;
+
+namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
+{
+    public class NetworkRegistrationStatusCommand : AtCommand
+    {
+        private const string CommandFormat = "AT+COPS?";
+        /// <summary>
+        /// Operator names are quoted and limited to letters and digits. A reply such as +COPS:
+        /// 0,0,"ABC 1" fails the optional tail because of the space, leaving only the mode.
+        /// </summary>
+        private const string RegularExpression = @"\+COPS:\s(?<mode>[0-3])(?<formatAndOperator>,(?<format>[0-2]),(\""(?<oper>[a-zA-Z0-9]*)\"")(,(?<stat>[0-2]))?)?";
+        private readonly int _timeout = 1;
+
+        public NetworkRegistrationStatusCommand()
+            : this(4)
+        {
+        }
+
+        public NetworkRegistrationStatusCommand(int timeoutInSeconds)
+            : base(CommandFormat, typeof(NetworkRegistrationStatusResponse), RegularExpression)
+        {
+            _timeout = timeoutInSeconds;
+        }
+
+        /// <summary>
+        /// The getter always returns the constructor's seconds times 1000, so the default of 4
+        /// yields 4000. Assigned values go to the base and do not change what this getter returns.
+        /// </summary>
+        public override int WaitTimeout {
+            get {
+                return _timeout * 1000;
+            }
+            set {
+                base.WaitTimeout = value;
+            }
+        }
+
+        protected override AtCommandResponse ParseExpectedSuccesfullResponse(Match match)
+        {
+            var netResponse = new NetworkRegistrationStatusResponse();
+            
+            // mode tag
+            var regStatusTag = match.Groups["mode"];
+            if (regStatusTag.Success) {
+                netResponse.Mode = (NetworkSelectionMode)(int.Parse(regStatusTag.Value));
+            } else {
+                // Without a mode, the parse yields null rather than a partial response.
+                return null;
+            }
+
+            // Format and operator is optional so we check for it
+            var opTag = match.Groups["formatAndOperator"];
+            if (opTag.Success)
+            {
+                netResponse.Format = (OperatorIdentifierFormat)(int.Parse(match.Groups["format"].Value));
+                netResponse.Operator = match.Groups["oper"].Value; ;
+                var operatorStatusTag = match.Groups["stat"];
+                if (operatorStatusTag.Success)
+                {
+                    netResponse.OperatorStatus = (OperatorStatusType)(int.Parse(operatorStatusTag.Value));
+                }
+            }
+            return netResponse;
+        }
+    }
+}

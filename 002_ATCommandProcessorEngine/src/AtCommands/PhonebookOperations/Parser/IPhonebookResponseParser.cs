@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace ATCommandProcessorEngine.AtCommands.PhonebookOperations.Parser
+{
+    public interface IPhonebookResponseParser
+    {
+        PhonebookEntry ParseSingleItem(string itemLine);
+
+        List<PhonebookEntry> ParseWholeResponse(string wholeResponse);
+    }
+}

@@ -1,0 +1,13 @@
+namespace ATCommandProcessorEngine.AtCommands.PhonebookOperations
+{
+    public class PhoneBookMemoryQueryCommand : RegexParsedCommand<PhoneBookMemoryQueryResponse>
+    {
+        public PhoneBookMemoryQueryCommand()
+            : base(
+                "AT+CPBS?",
+                @"\r\n\+CPBS: (?<storage>(?:(?:""SM"")|(?:""ON"")|(?:""EN"")))(?:,(?<used>[0-9]+)){0,1}(?:,(?<total>[0-9]+)){0,1}\r\n")
+        {
+
+        }
+    }
+}

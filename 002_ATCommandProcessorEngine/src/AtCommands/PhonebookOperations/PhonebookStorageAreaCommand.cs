@@ -1,0 +1,14 @@
+namespace ATCommandProcessorEngine.AtCommands.PhonebookOperations
+{
+    public class PhonebookStorageAreaCommand : RegexParsedCommand<CommonOkResponse>
+    {
+        private const string AtCommand = "AT+CPBS=\"{0}\"";
+        public string StorageArea { get; private set; }
+
+        public PhonebookStorageAreaCommand(string storageArea)
+            : base(string.Format(PhonebookStorageAreaCommand.AtCommand, storageArea))
+        {
+            this.StorageArea = storageArea;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Command for AT+CNMI, the standard new-message indication setting, whose reply is a
+ * CommonOkResponse.
+ */
+namespace ATCommandProcessorEngine.AtCommands.Sms
+{
+    public class CnmiCommand : RegexParsedCommand<CommonOkResponse>
+    {
+        private const string CommandFormat = "AT+CNMI={0}";
+
+        public CnmiCommand() : base(CommandFormat)
+        {
+        }
+    }
+}

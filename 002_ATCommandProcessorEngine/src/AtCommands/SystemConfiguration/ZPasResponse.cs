@@ -1,0 +1,19 @@
+using ATCommandProcessorEngine.Common;
+
+namespace ATCommandProcessorEngine.AtCommands.SystemConfiguration
+{
+    public class ZPasResponse : AtCommandResponse
+    {
+        public ZPasResponse()
+        { }
+
+        public ZPasResponse(string errorString)
+        { }
+
+        [RegexBinding(ParserType = ParseTypes.StringWithoutQuotes, GroupName = "network")]
+        public string NetworkType { get; set; }
+
+        [RegexBinding(ParserType = ParseTypes.StringWithoutQuotes, GroupName = "srv_domain")]
+        public string ServerDomain { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Helpers.Modem
+{
+    public interface IAtCommandListener
+    {
+        void ReceivedCommand(string command);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace ATCommandProcessorEngine.Notifications.SmsNotifications
+{
+    class SmsNotificationParser : NotificationParser
+    {
+        protected override List<NotificationCommandParser> LoadCommandParsers()
+        {
+            return null;
+        }
+    }
+}
