@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using ATCommandProcessorEngine.AtCommands;
 using ATCommandProcessorEngine.Notifications;
 using ATCommandProcessorEngine.Notifications.Huawei;
+using ATCommandProcessorEngine.Notifications.SmsNotifications;
 using ATCommandProcessorEngine.Notifications.Zte;
 
 namespace ATCommandProcessorEngine
@@ -287,7 +288,7 @@ namespace ATCommandProcessorEngine
         {
             SerialPortFixer.Execute(comPort);
             var serialPort = new System.IO.Ports.SerialPort(comPort, 921600, Parity.None, 8, StopBits.One);
-            return new SerialPortConnection(serialPort, new HuaweiNotificationParser(), new ZteNotificationParser());
+            return new SerialPortConnection(serialPort, new HuaweiNotificationParser(), new ZteNotificationParser(), new SmsNotificationParser());
         }
 
         public string ReadCommand(int timeout)

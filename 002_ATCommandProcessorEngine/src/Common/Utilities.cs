@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using ATCommandProcessorEngine.AtCommands.PinOperations;
 using System.Collections.Generic;
-using Ras;
 
 namespace ATCommandProcessorEngine.Common
 {

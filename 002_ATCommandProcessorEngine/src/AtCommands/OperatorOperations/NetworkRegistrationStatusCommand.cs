@@ -11,10 +11,10 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
     {
         private const string CommandFormat = "AT+COPS?";
         /// <summary>
-        /// Operator names are quoted and limited to letters and digits. A reply such as +COPS:
-        /// 0,0,"ABC 1" fails the optional tail because of the space, leaving only the mode.
+        /// Operator names are quoted and may hold any character but the quote, such as +COPS:
+        /// 0,0,"ABC 1",2.
         /// </summary>
-        private const string RegularExpression = @"\+COPS:\s(?<mode>[0-3])(?<formatAndOperator>,(?<format>[0-2]),(\""(?<oper>[a-zA-Z0-9]*)\"")(,(?<stat>[0-2]))?)?";
+        private const string RegularExpression = @"\+COPS:\s(?<mode>[0-3])(?<formatAndOperator>,(?<format>[0-2]),(\""(?<oper>[^\""]*)\"")(,(?<stat>[0-2]))?)?";
         private readonly int _timeout = 1;
 
         public NetworkRegistrationStatusCommand()

@@ -2,8 +2,6 @@ using System;
 
 using ATCommandProcessorEngine.Common;
 
-using RasClient.Rich.Model.Request;
-
 namespace ATCommandProcessorEngine.AtCommands.SimInformation
 {
     #region AT command response type

@@ -1,6 +1,6 @@
 /*
- * Command for AT+CNMI, the standard new-message indication setting, whose reply is a
- * CommonOkResponse.
+ * Command for AT+CNMI, the standard new-message indication setting, sent with the given
+ * SmsNotificationMode; its reply is a CommonOkResponse.
  */
 namespace ATCommandProcessorEngine.AtCommands.Sms
 {
@@ -8,7 +8,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
     {
         private const string CommandFormat = "AT+CNMI={0}";
 
-        public CnmiCommand() : base(CommandFormat)
+        public CnmiCommand(SmsNotificationMode mode) : base(string.Format(CommandFormat, (int)mode))
         {
         }
     }

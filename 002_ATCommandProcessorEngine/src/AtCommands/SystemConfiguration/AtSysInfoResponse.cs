@@ -82,10 +82,7 @@ namespace ATCommandProcessorEngine.AtCommands.SystemConfiguration
         [RegexBinding(GroupName = "srv_domain")]
         public SystemServiceDomain SystemService { get; set; }
 
-        /// <summary>
-        /// Unlike the other properties here, IsRoaming carries no RegexBinding attribute, so no
-        /// regex group is named for it.
-        /// </summary>
+        [RegexBinding(GroupName = "roam_status")]
         public bool IsRoaming { get; set; }
 
         [RegexBinding(GroupName = "sys_mode")]

@@ -1,6 +1,5 @@
 /*
- * Builds AT+ZOPRT= followed by the power mode's enum name, as produced by string concatenation,
- * and expects OK.
+ * Builds AT+ZOPRT= followed by the power mode's number and expects OK.
  */
 using ATCommandProcessorEngine.Common;
 
@@ -9,7 +8,7 @@ namespace ATCommandProcessorEngine.AtCommands.SystemConfiguration
     public class AtzOprtSet : RegexParsedCommand<CommonOkResponse>
     {
         public AtzOprtSet(AtzOprtResponse.DevicePowerMode powerMode)
-            : base("AT+ZOPRT=" + powerMode)
+            : base("AT+ZOPRT=" + (int)powerMode)
         {
         }
     }

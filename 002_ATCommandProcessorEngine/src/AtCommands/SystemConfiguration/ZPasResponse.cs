@@ -8,6 +8,7 @@ namespace ATCommandProcessorEngine.AtCommands.SystemConfiguration
         { }
 
         public ZPasResponse(string errorString)
+            : base(errorString)
         { }
 
         [RegexBinding(ParserType = ParseTypes.StringWithoutQuotes, GroupName = "network")]

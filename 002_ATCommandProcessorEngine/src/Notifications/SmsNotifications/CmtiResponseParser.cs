@@ -1,6 +1,6 @@
 /*
- * Turns a +CMTI: new-message notification into a CmtiResponse holding the storage name and the
- * index.
+ * Turns a +CMTI: new-message notification into a CmtiResponse holding the storage name, without
+ * its quotes, and the index.
  */
 using System;
 using System.Text.RegularExpressions;
@@ -10,13 +10,12 @@ namespace ATCommandProcessorEngine.Notifications.SmsNotifications
     public class CmtiResponseParser : NotificationCommandParser
     {
         public CmtiResponseParser()
-            : base(@"\+CMTI:\s+(?<mem>""[^""]+""),(?<index>[0-9]+)")
+            : base(@"\+CMTI:\s+""(?<mem>[^""]+)"",(?<index>[0-9]+)")
         { }
 
         protected override NotificationObject ParseInternal(Match responseMatch)
         {
-            // Unlike CdsiResponseParser, the mem group here includes the quotes, so "SM" is stored
-            // with them. A failed match gives a NullNotificationObject.
+            // A failed match gives a NullNotificationObject.
             if (responseMatch.Success && responseMatch.Groups.Count == 3)
             {
                 return new CmtiResponse

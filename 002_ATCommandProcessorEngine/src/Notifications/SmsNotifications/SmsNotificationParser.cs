@@ -6,7 +6,7 @@ namespace ATCommandProcessorEngine.Notifications.SmsNotifications
     {
         protected override List<NotificationCommandParser> LoadCommandParsers()
         {
-            return null;
+            return new List<NotificationCommandParser> { new CmtiResponseParser(), new CdsiResponseParser() };
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace ATCommandProcessorEngine.AtCommands
+{
+    /// <summary>
+    /// A command whose reply is OK
+    /// </summary>
+    public class AtOkCommand : RegexParsedCommand<CommonOkResponse>
+    {
+        public AtOkCommand(string atCommandToExecute)
+            : base(atCommandToExecute)
+        {
+        }
+    }
+}
