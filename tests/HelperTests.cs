@@ -66,10 +66,13 @@ namespace Tests
         public void ThreadSafeQueueBlocksUntilEnqueuedAndHandsTheRestToUnlock()
         {
             using var queue = new ThreadSafeQueue<string>();
-            var dequeued = Task.Run(() => queue.Dequeue());
-            Assert.False(dequeued.Wait(100));
+            string dequeued = null;
+            var consumer = new Thread(() => dequeued = queue.Dequeue());
+            consumer.Start();
+            Assert.False(consumer.Join(100));
             queue.Enqueue("first");
-            Assert.Equal("first", dequeued.Result);
+            Assert.True(consumer.Join(1000));
+            Assert.Equal("first", dequeued);
 
             queue.EnqueueMultiple(new[] { "a", "b" });
             Assert.Equal(2, queue.Count);
