@@ -36,8 +36,8 @@ public sealed class Modem : IDisposable
     // Commands starting with this text (case-insensitive) are refused with ERROR; null or "" for none.
     public string Fail { get; set; }
 
-    // Delay between receiving a command and writing its reply.
-    public int ReplyDelayMs { get; set; } = 8;
+    // Delay between receiving a command and writing its reply, as a device's.
+    private const int ReplyDelayMs = 8;
 
     // Every command line received (trimmed, without CR/LF) and every PDU sent after a "> " prompt.
     public IReadOnlyList<string> ReceivedCommands { get { lock (received) return received.ToArray(); } }

@@ -255,7 +255,20 @@ internal sealed class ModemState
         return smsc + 1 <= octets ? octets - smsc - 1 : octets;
     }
 
-    private int FreeSms() => Enumerable.Range(1, 20).FirstOrDefault(i => sms[i] == null);
+    // The PDU in upper case, null when it is not whole octets of hex.
+    private static string CleanPdu(string pdu)
+    {
+        pdu = pdu.Trim().ToUpperInvariant();
+        return pdu.Length % 2 == 0 && Hex(pdu) ? pdu : null;
+    }
+
+    // Stores a message at the first free place and returns it, 0 when the store is full.
+    private int Store(string pdu, int stat)
+    {
+        int index = Enumerable.Range(1, 20).FirstOrDefault(i => sms[i] == null);
+        if (index != 0) sms[index] = new Sms { Stat = stat, Pdu = pdu };
+        return index;
+    }
     private Sms At(string s) => In(s, 1, 20) ? sms[N(s).Value] : null;
 
     // The PDU follows its header line after a single CRLF, as the engine's SmsItem parser expects.
@@ -288,13 +301,11 @@ internal sealed class ModemState
     {
         string command = AwaitingPdu;
         AwaitingPdu = null;
-        pdu = pdu.Trim().ToUpperInvariant();
-        if (pdu.Length % 2 != 0 || !Hex(pdu)) return Cms(304);
+        pdu = CleanPdu(pdu);
+        if (pdu == null) return Cms(304);
         if (command == "+CMGS=") return R("+CMGS: " + ++reference);
-        int index = FreeSms();
-        if (index == 0) return Cms(322);
-        sms[index] = new Sms { Stat = 2, Pdu = pdu };
-        return R("+CMGW: " + index);
+        int index = Store(pdu, 2);
+        return index == 0 ? Cms(322) : R("+CMGW: " + index);
     }
 
     public string CancelPdu()
@@ -309,11 +320,9 @@ internal sealed class ModemState
         line = (line ?? "").Trim();
         if (line.Length == 0) return null;
         if (!line.StartsWith("sms ", StringComparison.OrdinalIgnoreCase)) return "\r\n" + line + "\r\n";
-        string pdu = line.Substring(4).Trim().ToUpperInvariant();
-        if (pdu.Length % 2 != 0 || !Hex(pdu)) throw new ArgumentException("Not a hex PDU: " + pdu);
-        int index = FreeSms();
+        string pdu = CleanPdu(line.Substring(4)) ?? throw new ArgumentException("Not a hex PDU: " + line.Substring(4));
+        int index = Store(pdu, 0);
         if (index == 0) throw new InvalidOperationException("The SM message store is full");
-        sms[index] = new Sms { Stat = 0, Pdu = pdu };
         return $"\r\n+CMTI: \"SM\",{index}\r\n";
     }
 }
