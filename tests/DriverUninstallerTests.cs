@@ -59,6 +59,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AHuaweiUninstallerWithMuchOutputIsWaitedFor()
+        {
+            var machine = Setup();
+            // More output than a pipe holds (64 KiB), before the uninstaller exits.
+            var uninstaller = Path.Combine(machine, "C:/Program Files/HUAWEI DataCard Driver/uninst.sh");
+            File.WriteAllText(uninstaller, File.ReadAllText(uninstaller).Replace("exit 0", "head -c 200000 /dev/zero | tr '\\0' x\nexit 0"));
+            Assert.Equal(0, RunUninstaller(machine));
+            Assert.False(File.Exists(Path.Combine(machine, HuaweiFile)));
+            Assert.False(Directory.Exists(Path.Combine(machine, Key)));
+            Directory.Delete(machine, true);
+        }
+
+        [Fact]
         public void WithoutHuaweiKeyStillRunsZteUninstaller()
         {
             var machine = Setup();

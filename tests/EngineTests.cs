@@ -110,6 +110,8 @@ namespace Tests
             s.Processor.AddListener(listener);
             s.Run(new ManufacturerQueryCommand());
             ModemSession.Eventually(() => listener.Has("huawei") && listener.Has("OK"));
+            s.Modem.SendUnsolicited("> ^MODE:5,4");
+            ModemSession.Eventually(() => listener.Has(">") && listener.Has("^MODE:5,4"));
 
             s.Processor.RemoveListener(listener);
             s.Run(new ProductModelQueryCommand());
@@ -195,11 +197,11 @@ namespace Tests
             s.Processor.NotificationArrived += OnRssi;
             s.Processor.NotificationArrived += (sender, e) => Interlocked.Increment(ref all);
             s.Modem.SendUnsolicited("+ZEND");
-            s.Modem.SendUnsolicited("^RSSI:20");
+            s.Modem.SendUnsolicited("^RSSI:99");
 
             ModemSession.Eventually(() => all == 2);
             Thread.Sleep(100);
-            lock (rssiOnly) Assert.IsType<RssiResponse>(Assert.Single(rssiOnly));
+            lock (rssiOnly) Assert.Equal(SignalLevel.NoSignal, Assert.IsType<RssiResponse>(Assert.Single(rssiOnly)).RssiValue);
         }
 
         [Fact]
@@ -221,13 +223,17 @@ namespace Tests
             var creg = s.Reply<NetworkRegistrationResponse>(new NetworkRegistrationQueryCommand());
             Assert.Equal(NetworkRegistrationState.LocalNetworkIsRegistered, creg.RegistrationState);
             var cops = s.Reply<NetworkRegistrationStatusResponse>(new NetworkRegistrationStatusCommand());
-            Assert.Equal((NetworkSelectionMode.Automatic, "Mobile One", OperatorStatusType.Current), (cops.Mode, cops.Operator, cops.OperatorStatus));
+            Assert.Equal((NetworkSelectionMode.Automatic, "Mobile One", NetworkAccessType.Utran), (cops.Mode, cops.Operator, cops.NetworkAccess));
             var csq = s.Reply<SignalLevelResponse>(new SignalLevelQueryCommand());
             Assert.Equal((17, 99), (csq.Rssi, csq.BitErrorRate));
 
-            s.Ok(new OperatorSelectorCommand(NetworkSelectionMode.Manual, OperatorIdentifierFormat.LongAlphaNumeric, "\"Other Net\""));
+            s.Ok(new OperatorSelectorCommand(NetworkSelectionMode.Manual, OperatorIdentifierFormat.LongAlphaNumeric, "Other Net"));
             cops = s.Reply<NetworkRegistrationStatusResponse>(new NetworkRegistrationStatusCommand());
             Assert.Equal((NetworkSelectionMode.Manual, "Other Net"), (cops.Mode, cops.Operator));
+
+            Assert.True(ModemSession.Wait(s.Processor.SendCommand("AT+CREG=2")).IsResponseParsed);
+            creg = s.Reply<NetworkRegistrationResponse>(new NetworkRegistrationQueryCommand());
+            Assert.Equal(("00C3", "0000A13F"), (creg.LocationAreaCode, creg.CellId));
 
             s.Ok(new OperatorSelectorCommand(NetworkSelectionMode.DeregisterFromNetwork));
             creg = s.Reply<NetworkRegistrationResponse>(new NetworkRegistrationQueryCommand());
@@ -308,6 +314,13 @@ namespace Tests
 
             var read = s.Reply<CmgrExecutionResponse>(new CmgrExecutionCommand(received)).Item;
             Assert.Equal((received, SmsStatus.Read, DeliverPdu), (read.Index, read.Status, read.Pdu));
+
+            // A sender's name (the alpha field) in the header may hold O and K.
+            var named = new CmglExecutionCommand().ParseResponse("\r\n+CMGL: 3,1,\"KOKO\",23\r\n" + SubmitPdu + "\r\n\r\nOK\r\n");
+            var item = Assert.Single(Assert.IsType<CgmlExecutionResponse>(named).SmsItems);
+            Assert.Equal(("\"KOKO\"", SubmitPdu), (item.Reserved, item.Pdu));
+            var one = new CmgrExecutionCommand(3).ParseResponse("\r\n+CMGR: 1,\"OK\",23\r\n" + SubmitPdu + "\r\n\r\nOK\r\n");
+            Assert.Equal(SubmitPdu, Assert.IsType<CmgrExecutionResponse>(one).Item.Pdu);
 
             s.Ok(new CmgdCommand(received));
             Assert.Equal("+CMS ERROR: 321", s.Reply<CmgrExecutionResponse>(new CmgrExecutionCommand(received)).ErrorString);

@@ -80,6 +80,14 @@ namespace Tests
             queue.UnlockQueue(released.Add);
             Assert.Equal(new[] { "a", "b" }, released);
             Assert.Null(queue.Dequeue());
+
+            queue.Enqueue("cleared");
+            queue.Clear();
+            var waiting = new Thread(() => queue.Dequeue());
+            waiting.Start();
+            Assert.False(waiting.Join(100));
+            queue.UnlockQueue();
+            Assert.True(waiting.Join(1000));
         }
 
         [Fact]
@@ -98,6 +106,10 @@ namespace Tests
             queue.Enqueue("after stop");
             Thread.Sleep(100);
             Assert.Equal(3, processed.Count);
+
+            queue.StartProcessing();
+            queue.Enqueue("again");
+            ModemSession.Eventually(() => { lock (processed) return processed.Count == 4; });
         }
 
         [Fact]
@@ -123,6 +135,15 @@ namespace Tests
             }
 
             Assert.True(EnterFromAnotherThread(target));
+
+            using var held = new ManualResetEventSlim();
+            var holder = new Thread(() => { lock (target) { held.Set(); Thread.Sleep(100); } });
+            holder.Start();
+            held.Wait();
+            using (new InternalLock(target))
+            {
+                Assert.True(Monitor.IsEntered(target));
+            }
         }
 
         static bool EnterFromAnotherThread(object target)

@@ -19,10 +19,12 @@ namespace DriverUninstaller
 				process.StartInfo.UseShellExecute = false;
 				process.StartInfo.RedirectStandardOutput = true;
 				process.Start();
+				process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
 			}
 			catch (Exception ex)
 			{
+				throw;
 			}
 		}
 
@@ -51,6 +53,7 @@ namespace DriverUninstaller
 							try
 							{
 								process.Start();
+								process.StandardOutput.ReadToEnd();
 								process.WaitForExit();
 							}
 							catch (Exception ex)

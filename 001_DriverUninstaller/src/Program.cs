@@ -44,6 +44,7 @@ namespace DriverUninstaller
 							try
 							{
 								process2.Start();
+								process2.StandardOutput.ReadToEnd();
 								process2.WaitForExit();
 							}
 							catch (Exception ex)

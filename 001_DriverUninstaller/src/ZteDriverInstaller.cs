@@ -18,10 +18,12 @@ namespace DriverUninstaller
 				process.StartInfo.UseShellExecute = false;
 				process.StartInfo.RedirectStandardOutput = true;
 				process.Start();
+				process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
 			}
 			catch (Exception ex)
 			{
+				throw;
 			}
 		}
 
@@ -34,6 +36,7 @@ namespace DriverUninstaller
 				process.StartInfo.RedirectStandardOutput = true;
 				process.StartInfo.FileName = "C:\\WINDOWS\\massfilter\\Uninstaller.exe";
 				process.Start();
+				process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
 			}
 			catch (Exception ex)

@@ -137,7 +137,7 @@ namespace ATCommandProcessorEngine
                                     }
                                 }
                             }
-                            stringBuilder.Append(character);
+                            if (character != '>') stringBuilder.Append(character);
                         }
                     }
                 }
@@ -247,7 +247,10 @@ namespace ATCommandProcessorEngine
                         return;
                     });
 
-                    this.commandListeners.Clear();
+                    lock (this.commandListeners)
+                    {
+                        this.commandListeners.Clear();
+                    }
                 }
             }
         }

@@ -135,8 +135,8 @@ namespace ATCommandProcessorEngine
                 {
                     try
                     {
-                        modemPort.Write(toWriteData, 0, toWriteData.Length);
                         commandProcessWaitHandle.Reset();
+                        modemPort.Write(toWriteData, 0, toWriteData.Length);
                         currentAtCommand = atCommandToExecute;
                     }
                     catch

@@ -51,8 +51,8 @@ namespace ATCommandProcessorEngine
                 if (isStarted)
                 {
                     InternalStop();
-                    internalQueue = new ThreadSafeQueue<T>();
                 }
+                internalQueue = new ThreadSafeQueue<T>();
                 isStarted = true;
                 queueConsumer = new Thread(ProcessQueue) {Name = "Thread Consumed Queue Processor"};
                 queueConsumer.Start();
@@ -92,7 +92,6 @@ namespace ATCommandProcessorEngine
             lock (startStopLock)
             {
                 InternalStop();
-                processorFunction = null;
             }
         }
 
@@ -149,6 +148,7 @@ namespace ATCommandProcessorEngine
         private void Dispose(bool isDisposing)
         {
             StopProcessing();
+            processorFunction = null;
         }
 
         public void Dispose()

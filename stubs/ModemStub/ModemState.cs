@@ -14,7 +14,7 @@ internal sealed class ModemState
     {
         ["manufacturer"] = "huawei", ["model"] = "E1550", ["hwver"] = "CD1E3SCU", ["imsi"] = "286019876543210",
         ["iccid"] = "8990011234567890123", ["pin"] = "1234", ["puk"] = "12345678", ["rssi"] = "17",
-        ["operator"] = "Mobile One", ["roaming"] = "0", ["pinlock"] = "1",
+        ["operator"] = "Mobile One", ["roaming"] = "0", ["pinlock"] = "1", ["lac"] = "00C3", ["ci"] = "0000A13F",
     };
 
     private static readonly string[] Known = ("E Z +CGMI +CGMM ^HWVER +CIMI ^ICCID +CRSM +CLAC +CSQ +CREG +COPS +CPIN +CPBS +CPBR ^CPBR"
@@ -29,7 +29,7 @@ internal sealed class ModemState
         ["SM"] = new(), ["ON"] = new(), ["EN"] = new(),
     };
     private readonly Sms[] sms = new Sms[21]; // places 1..20
-    private string pin, sim, book = "SM", copsOper;
+    private string pin, sim, book = "SM", copsOper, argsText; // argsText: the last command after its name, quotes kept
     private int pinTries = 3, cregN, copsMode, copsFormat, copsAct = 2, cfun = 1, reference;
     private string[] syscfg = { "2", "0", "3FFFFFFF", "1", "2" }, zsnt = { "0", "0", "0" };
 
@@ -83,7 +83,7 @@ internal sealed class ModemState
         int i = s.Length;
         if (s.StartsWith('+') || s.StartsWith('^'))
             for (i = 1; i < s.Length && char.IsLetterOrDigit(s[i]);) i++;
-        string name = s.Substring(0, i).ToUpperInvariant(), rest = s.Substring(i);
+        string name = s.Substring(0, i).ToUpperInvariant(), rest = argsText = s.Substring(i);
         if (rest == "" || rest == "?" || rest == "=?") return Dispatch(name + rest, null);
         return rest[0] == '=' ? Dispatch(name + "=", SplitArgs(rest.Substring(1))) : Error;
     }
@@ -121,7 +121,9 @@ internal sealed class ModemState
             case "+CRSM=": return string.Join(",", a) == "176,12258,0,0,10" ? R("+CRSM: 144,0," + SimIccid()) : Error;
             case "+CLAC": return R(Known);
             case "+CSQ": return R("+CSQ: " + cfg["rssi"] + ",99");
-            case "+CREG?": return R($"+CREG: {cregN},{(Service ? (Roaming ? 5 : 1) : 0)}");
+            case "+CREG?":
+                string location = cregN == 2 ? $",\"{cfg["lac"]}\",\"{cfg["ci"]}\"" : "";
+                return R($"+CREG: {cregN},{(Service ? (Roaming ? 5 : 1) : 0)}" + location);
             case "+CREG=": return Set(a, 0, 2, v => cregN = v);
             case "+COPS?": return R(copsMode == 2 ? "+COPS: 2" : $"+COPS: {copsMode},{copsFormat},\"{copsOper ?? cfg["operator"]}\",{copsAct}");
             case "+COPS=": return Cops(a);
@@ -198,6 +200,7 @@ internal sealed class ModemState
         int mode = N(a[0]).Value;
         string oper = a.Length > 2 && a[2] != "" ? a[2] : null;
         if ((mode == 1 || mode == 4) && oper == null) return Error;
+        if (oper != null && !argsText.Contains('"')) return Error; // <oper> is a string: quoted
         if (a.Length > 1 && a[1] != "") copsFormat = N(a[1]).Value;
         if (mode == 3) return Ok; // sets the format only
         if (a.Length > 3 && a[3] != "") copsAct = N(a[3]).Value;

@@ -66,7 +66,7 @@ namespace AlertHandler
         long _count;
 
         /// <summary>
-        /// A pool to hold and reuse Node objects (less GC)
+        /// A pool that hands out Node objects, preallocated (less GC)
         /// </summary>
         ObjectPool<T> _nodePool;
         #endregion
@@ -187,9 +187,8 @@ namespace AlertHandler
             // Update queue count
             System.Threading.Interlocked.Decrement(ref _count);
 
-            // Clear the node and add to the Node pool (less GC)            
+            // Clear the node; it is not pooled, as another thread may still hold it (the GC takes it)
             head.Data = default(T);
-            _nodePool.AddToPool(head);
 
             return result;
         }        
@@ -200,6 +199,9 @@ namespace AlertHandler
         public void Clear()
         {
             Init(_count);
+
+            // Start again from a new empty node
+            _head = _tail = _nodePool.GetObject() as Node<T>;
         }
         #endregion
 

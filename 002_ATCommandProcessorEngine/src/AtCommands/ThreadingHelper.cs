@@ -24,7 +24,7 @@ namespace ATCommandProcessorEngine.AtCommands
                     result &= waitHandle.WaitOne(millisecondsTimeout, false);
                 }
             }
-            else if (millisecondsTimeout > 0)
+            else if (millisecondsTimeout >= 0)
             {
                 result = WaitHandle.WaitAll(waitHandles.ToArray(), millisecondsTimeout, false);
             }

@@ -13,7 +13,7 @@ namespace ATCommandProcessorEngine.Common
         public InternalLock(object targetObject)
         {
             this.targetObject = targetObject;
-            Monitor.TryEnter(this.targetObject);
+            Monitor.Enter(this.targetObject);
         }
 
         public void Dispose()

@@ -31,6 +31,7 @@ namespace ATCommandProcessorEngine.Common
             lock (syncLock)
             {
                 internalQueue.Clear();
+                queueSignalizer.Reset();
             }
         }
 

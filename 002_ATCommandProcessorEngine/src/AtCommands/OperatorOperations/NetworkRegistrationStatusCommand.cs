@@ -1,7 +1,7 @@
 /*
  * Sends AT+COPS? and builds a NetworkRegistrationStatusResponse by hand from the match. The
- * selection mode is required, while format, operator and status are read only when the optional
- * tail is present. The wait time is given in seconds and reported in milliseconds.
+ * selection mode is required, while format, operator and access technology are read only when the
+ * optional tail is present. The wait time is given in seconds and reported in milliseconds.
  */
 using System.Text.RegularExpressions;
 
@@ -14,7 +14,7 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
         /// Operator names are quoted and may hold any character but the quote, such as +COPS:
         /// 0,0,"ABC 1",2.
         /// </summary>
-        private const string RegularExpression = @"\+COPS:\s(?<mode>[0-3])(?<formatAndOperator>,(?<format>[0-2]),(\""(?<oper>[^\""]*)\"")(,(?<stat>[0-2]))?)?";
+        private const string RegularExpression = @"\+COPS:\s(?<mode>[0-3])(?<formatAndOperator>,(?<format>[0-2]),(\""(?<oper>[^\""]*)\"")(,(?<act>[0-9]+))?)?";
         private readonly int _timeout = 1;
 
         public NetworkRegistrationStatusCommand()
@@ -26,15 +26,16 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
             : base(CommandFormat, typeof(NetworkRegistrationStatusResponse), RegularExpression)
         {
             _timeout = timeoutInSeconds;
+            base.WaitTimeout = _timeout * 1000;
         }
 
         /// <summary>
-        /// The getter always returns the constructor's seconds times 1000, so the default of 4
-        /// yields 4000. Assigned values go to the base and do not change what this getter returns.
+        /// Starts as the constructor's seconds times 1000, so the default of 4 yields 4000; an
+        /// assigned value replaces it.
         /// </summary>
         public override int WaitTimeout {
             get {
-                return _timeout * 1000;
+                return base.WaitTimeout;
             }
             set {
                 base.WaitTimeout = value;
@@ -60,10 +61,10 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
             {
                 netResponse.Format = (OperatorIdentifierFormat)(int.Parse(match.Groups["format"].Value));
                 netResponse.Operator = match.Groups["oper"].Value; ;
-                var operatorStatusTag = match.Groups["stat"];
-                if (operatorStatusTag.Success)
+                var accessTechnologyTag = match.Groups["act"];
+                if (accessTechnologyTag.Success)
                 {
-                    netResponse.OperatorStatus = (OperatorStatusType)(int.Parse(operatorStatusTag.Value));
+                    netResponse.NetworkAccess = (NetworkAccessType)(int.Parse(accessTechnologyTag.Value));
                 }
             }
             return netResponse;

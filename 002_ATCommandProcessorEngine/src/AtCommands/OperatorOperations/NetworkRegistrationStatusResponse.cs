@@ -6,6 +6,7 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
         public OperatorIdentifierFormat Format { get; set; }
         public string Operator { get; set; }
         public OperatorStatusType OperatorStatus { get; set; }
+        public NetworkAccessType NetworkAccess { get; set; }
 
         public NetworkRegistrationStatusResponse()
         {
@@ -13,6 +14,7 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
             Format = OperatorIdentifierFormat.Unassigned;
             Operator = string.Empty;
             OperatorStatus = OperatorStatusType.Unassigned;
+            NetworkAccess = NetworkAccessType.Unassigned;
         }
 
         public NetworkRegistrationStatusResponse(string errorMessage)

@@ -9,8 +9,8 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
         private const string Initial = "AT+COPS=";
         private const string OneParameteredCommand = "AT+COPS={0}";
         private const string TwoParameteredCommand = "AT+COPS={0},{1}";
-        private const string ThreeParameteredCommand = "AT+COPS={0},{1},{2}";
-        private const string FourParameteredCommand = "AT+COPS={0},{1},{2},{3}";
+        private const string ThreeParameteredCommand = "AT+COPS={0},{1},\"{2}\"";
+        private const string FourParameteredCommand = "AT+COPS={0},{1},\"{2}\",{3}";
 
         #endregion
 

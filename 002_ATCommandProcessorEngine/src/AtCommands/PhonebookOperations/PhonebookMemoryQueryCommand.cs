@@ -5,7 +5,7 @@ namespace ATCommandProcessorEngine.AtCommands.PhonebookOperations
         public PhoneBookMemoryQueryCommand()
             : base(
                 "AT+CPBS?",
-                @"\r\n\+CPBS: (?<storage>(?:(?:""SM"")|(?:""ON"")|(?:""EN"")))(?:,(?<used>[0-9]+)){0,1}(?:,(?<total>[0-9]+)){0,1}\r\n")
+                @"\r\n\+CPBS: (?<storage>""[A-Z]{2}"")(?:,(?<used>[0-9]+)){0,1}(?:,(?<total>[0-9]+)){0,1}\r\n")
         {
 
         }

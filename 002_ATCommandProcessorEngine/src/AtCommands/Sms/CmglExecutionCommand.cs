@@ -9,7 +9,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
     {
         private const string CommandFormat = "AT+CMGL";
         private const string CommandFormat2 = "AT+CMGL={0}";
-        private const string RegularExpression = @"\r\n\+CMGL:\s?(?<smsitems>[^OK]*)OK\r\n";
+        private const string RegularExpression = @"\r\n\+CMGL:\s?(?<smsitems>[\s\S]*\r\n)OK\r\n";
         public SmsStatus SmsItemStatus { get; set; }
 
         public CmglExecutionCommand()

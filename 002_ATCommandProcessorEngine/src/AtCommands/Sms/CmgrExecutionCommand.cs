@@ -10,7 +10,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
     {
         private const string CommandFormat = "AT+CMGR={0}";
 
-        private const string RegularExpression = @"\r\n\+CMGR:\s?(?<smsitem>[^OK]*)OK\r\n";
+        private const string RegularExpression = @"\r\n\+CMGR:\s?(?<smsitem>[\s\S]*\r\n)OK\r\n";
 
         public int Index { get; set; }
 

@@ -16,7 +16,7 @@ namespace ATCommandProcessorEngine.Notifications.Huawei
         {
             get
             {
-                if (_rssiValue > 25)
+                if (_rssiValue > 25 && _rssiValue <= 31)
                 {
                     return SignalLevel.VeryGood;
                 }
