@@ -34,12 +34,12 @@ namespace DriverUninstaller
 			{
 				Process process = null;
 				var localMachine = Microsoft.Win32.Registry.LocalMachine;
-				var siemensKey = localMachine.OpenSubKey("SOFTWARE").OpenSubKey("Microsoft").OpenSubKey("Windows")
+				var uninstallKey = localMachine.OpenSubKey("SOFTWARE").OpenSubKey("Microsoft").OpenSubKey("Windows")
 					.OpenSubKey("CurrentVersion")
 					.OpenSubKey("Uninstall");
-				if (siemensKey != null)
+				if (uninstallKey != null)
 				{
-					var subKey = siemensKey.OpenSubKey("HUAWEI DataCard Driver");
+					var subKey = uninstallKey.OpenSubKey("HUAWEI DataCard Driver");
 					if (subKey != null)
 					{
 						string uninstaller = (string)subKey.GetValue("UninstallString");

@@ -9,14 +9,14 @@ namespace DriverUninstaller
 	{
 		private static void Main(string[] args)
 		{
-			Process process = new Process();
-			process.StartInfo.UseShellExecute = false;
-			process.StartInfo.RedirectStandardOutput = true;
-			process.StartInfo.FileName = "C:\\WINDOWS\\massfilter\\Uninstaller.exe";
+			Process zteProcess = new Process();
+			zteProcess.StartInfo.UseShellExecute = false;
+			zteProcess.StartInfo.RedirectStandardOutput = true;
+			zteProcess.StartInfo.FileName = "C:\\WINDOWS\\massfilter\\Uninstaller.exe";
 			try
 			{
-				process.Start();
-				process.StandardOutput.ReadToEnd();
+				zteProcess.Start();
+				zteProcess.StandardOutput.ReadToEnd();
 			}
 			catch (Exception ex)
 			{
@@ -24,28 +24,28 @@ namespace DriverUninstaller
 
 			try
 			{
-				Process process2 = new Process();
+				Process huaweiProcess = new Process();
 				RegistryKey localMachine = Registry.LocalMachine;
-				RegistryKey registryKey = localMachine.OpenSubKey("SOFTWARE").OpenSubKey("Microsoft").OpenSubKey("Windows")
+				RegistryKey uninstallKey = localMachine.OpenSubKey("SOFTWARE").OpenSubKey("Microsoft").OpenSubKey("Windows")
 					.OpenSubKey("CurrentVersion")
 					.OpenSubKey("Uninstall");
-				if (registryKey != null)
+				if (uninstallKey != null)
 				{
-					RegistryKey registryKey2 = registryKey.OpenSubKey("HUAWEI DataCard Driver");
-					if (registryKey2 != null)
+					RegistryKey huaweiKey = uninstallKey.OpenSubKey("HUAWEI DataCard Driver");
+					if (huaweiKey != null)
 					{
-						string uninstaller = (string)registryKey2.GetValue("UninstallString");
+						string uninstaller = (string)huaweiKey.GetValue("UninstallString");
 						if (!String.IsNullOrEmpty(uninstaller) && File.Exists(uninstaller))
 						{
-							process2.StartInfo.UseShellExecute = false;
-							process2.StartInfo.RedirectStandardOutput = true;
-							process2.StartInfo.FileName = uninstaller;
-							process2.StartInfo.Arguments = "/S";
+							huaweiProcess.StartInfo.UseShellExecute = false;
+							huaweiProcess.StartInfo.RedirectStandardOutput = true;
+							huaweiProcess.StartInfo.FileName = uninstaller;
+							huaweiProcess.StartInfo.Arguments = "/S";
 							try
 							{
-								process2.Start();
-								process2.StandardOutput.ReadToEnd();
-								process2.WaitForExit();
+								huaweiProcess.Start();
+								huaweiProcess.StandardOutput.ReadToEnd();
+								huaweiProcess.WaitForExit();
 							}
 							catch (Exception ex)
 							{
