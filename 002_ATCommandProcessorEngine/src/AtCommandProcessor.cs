@@ -15,7 +15,7 @@ namespace ATCommandProcessorEngine
         private const string Timeout = "TIMEOUT";
         private readonly ISerialPortConnection connection;
         private readonly ThreadSafeQueue<AtCommand> commandQueue;
-        private readonly object queueItem = new object();
+        private readonly object listenerDispatchLock = new object();
         private Thread processorThread;
         private Thread unknownResponseParserThread;
         private readonly List<IAtCommandListener> commandListeners;
@@ -67,8 +67,8 @@ namespace ATCommandProcessorEngine
 
                                     if (attrs.Length == 1)
                                     {
-                                        var at = attrs[0] as Notifications.NotificationFilterAttribute;
-                                        if (at != null && at.CheckTargetType(arg.Notification.GetType()))
+                                        var filter = attrs[0] as Notifications.NotificationFilterAttribute;
+                                        if (filter != null && filter.CheckTargetType(arg.Notification.GetType()))
                                         {
                                             handler.DynamicInvoke(this, arg);
                                         }
@@ -102,32 +102,32 @@ namespace ATCommandProcessorEngine
             {
                 try
                 {
-                    lock (this.queueItem)
+                    lock (this.listenerDispatchLock)
                     {
                         var cont = (ThreadPoolContainer)containerParam;
 
-                        String request = cont.Response.ModemResponse;
+                        String response = cont.Response.ModemResponse;
 
-                        var atCommands = request.ToCharArray();
+                        var characters = response.ToCharArray();
 
-                        var stringBuilder = new StringBuilder(request.Length);
-                        for (int i = 0; i < atCommands.Length; i++)
+                        var stringBuilder = new StringBuilder(response.Length);
+                        for (int i = 0; i < characters.Length; i++)
                         {
-                            char character = atCommands[i];
+                            char character = characters[i];
 
                             if (character == '>' || character == '\r')
                             {
                                 if (character == '>') stringBuilder.Append(character);
-                                string tmp = stringBuilder.ToString().Trim(new[] { '\r', '\n', ' ' });
-                                stringBuilder = new StringBuilder(atCommands.Length - i + 2);
+                                string line = stringBuilder.ToString().Trim(new[] { '\r', '\n', ' ' });
+                                stringBuilder = new StringBuilder(characters.Length - i + 2);
 
-                                if (tmp.Length > 0 && !tmp.ToLower().StartsWith("at+") && tmp.CompareTo("ATE0") != 0)
+                                if (line.Length > 0 && !line.ToLower().StartsWith("at+") && line.CompareTo("ATE0") != 0)
                                 {
                                     foreach (var h in cont.CommandListeners)
                                     {
                                         try
                                         {
-                                            h.ReceivedCommand(tmp);
+                                            h.ReceivedCommand(line);
                                         }
                                         catch (Exception e1)
                                         {

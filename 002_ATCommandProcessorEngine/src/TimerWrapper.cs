@@ -10,15 +10,15 @@ namespace ATCommandProcessorEngine
     {
         #region Fields
 
-        private readonly Stopwatch tempWatch;
+        private readonly Stopwatch stopwatch;
         private readonly Action<Stopwatch> stopHandler;
 
         #endregion
 
         public TimerWrapper()
         {
-            tempWatch = new Stopwatch();
-            tempWatch.Start();
+            stopwatch = new Stopwatch();
+            stopwatch.Start();
         }
 
         public TimerWrapper(Action<Stopwatch> stopHandler)
@@ -29,10 +29,10 @@ namespace ATCommandProcessorEngine
 
         public void Dispose()
         {
-            tempWatch.Stop();
+            stopwatch.Stop();
             if (stopHandler != null)
             {
-                stopHandler(tempWatch);
+                stopHandler(stopwatch);
             }
         }
     }

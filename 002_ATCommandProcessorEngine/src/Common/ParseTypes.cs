@@ -2,7 +2,7 @@ namespace ATCommandProcessorEngine.Common
 {
     /// <summary>
     /// Used in RegexBinding attribute as ParserType parameter
-    /// Specifies how the parse result in RegexPrasedCommand class should be parsed;
+    /// Specifies how the parse result in RegexParsedCommand class should be parsed;
     /// </summary>
     public enum ParseTypes
     {

@@ -29,37 +29,37 @@ namespace ATCommandProcessorEngine.Common
             if (secondString == null) throw new ArgumentNullException("secondString");
             if (firstString == secondString) return 0;
 
-            var firstArrayL = firstString.Length;
-            var seccondArrayL = secondString.Length;
+            var firstLength = firstString.Length;
+            var secondLength = secondString.Length;
 
-            var adjMatrix = new int[firstArrayL + 1, seccondArrayL + 1];
+            var distances = new int[firstLength + 1, secondLength + 1];
 
-            for (int i = 0; i <= firstArrayL; i++)
+            for (int i = 0; i <= firstLength; i++)
             {
-                adjMatrix[i, 0] = i;
+                distances[i, 0] = i;
             }
 
-            for (int j = 0; j <= seccondArrayL; j++)
+            for (int j = 0; j <= secondLength; j++)
             {
-                adjMatrix[0, j] = j;
+                distances[0, j] = j;
             }
 
-            for (int i = 0; i < firstArrayL; i++)
+            for (int i = 0; i < firstLength; i++)
             {
-                for (int j = 0; j < seccondArrayL; j++)
+                for (int j = 0; j < secondLength; j++)
                 {
                     if (firstString[i] == secondString[j])
                     {
-                        adjMatrix[i + 1, j + 1] = adjMatrix[i, j];
+                        distances[i + 1, j + 1] = distances[i, j];
                         continue;
                     }
 
-                    adjMatrix[i + 1, j + 1] = Math.Min(adjMatrix[i, j + 1] + 1, adjMatrix[i + 1, j] + 1);
-                    adjMatrix[i + 1, j + 1] = Math.Min(adjMatrix[i + 1, j + 1], adjMatrix[i, j] + 1);
+                    distances[i + 1, j + 1] = Math.Min(distances[i, j + 1] + 1, distances[i + 1, j] + 1);
+                    distances[i + 1, j + 1] = Math.Min(distances[i + 1, j + 1], distances[i, j] + 1);
                 }
             }
 
-            return adjMatrix[firstArrayL, seccondArrayL];
+            return distances[firstLength, secondLength];
         }
 
         public static List<T> Except<T>(this IEnumerable<T> source, IList<T> exceptionList)
@@ -87,25 +87,25 @@ namespace ATCommandProcessorEngine.Common
 
         public static SimStatusType ParseStringToSimStatus(string text)
         {
-            string tempBase = text.ToLowerInvariant().Trim();
+            string lowered = text.ToLowerInvariant().Trim();
             var simStatus = SimStatusType.Unassigned;
-            if (tempBase.Contains("ready"))
+            if (lowered.Contains("ready"))
             {
                 simStatus = SimStatusType.Ready;
             }
-            else if (tempBase.Contains("sim pin2"))
+            else if (lowered.Contains("sim pin2"))
             {
                 simStatus = SimStatusType.Pin2Required;
             }
-            else if (tempBase.Contains("sim puk2"))
+            else if (lowered.Contains("sim puk2"))
             {
                 simStatus = SimStatusType.Puk2Required;
             }
-            else if (tempBase.Contains("sim pin"))
+            else if (lowered.Contains("sim pin"))
             {
                 simStatus = SimStatusType.PinRequired;
             }
-            else if (tempBase.Contains("sim puk"))
+            else if (lowered.Contains("sim puk"))
             {
                 simStatus = SimStatusType.PukRequired;
             }

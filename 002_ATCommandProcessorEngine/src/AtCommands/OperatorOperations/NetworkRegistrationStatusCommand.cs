@@ -47,9 +47,9 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
             var netResponse = new NetworkRegistrationStatusResponse();
             
             // mode tag
-            var regStatusTag = match.Groups["mode"];
-            if (regStatusTag.Success) {
-                netResponse.Mode = (NetworkSelectionMode)(int.Parse(regStatusTag.Value));
+            var modeTag = match.Groups["mode"];
+            if (modeTag.Success) {
+                netResponse.Mode = (NetworkSelectionMode)(int.Parse(modeTag.Value));
             } else {
                 // Without a mode, the parse yields null rather than a partial response.
                 return null;

@@ -6,7 +6,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
     public class CmgdCommand : RegexParsedCommand<CommonOkResponse>
     {
         private const string CommandFormat = "AT+CMGD={0}";
-        private const string CommandFormat2 = "AT+CMGD={0},{1}";
+        private const string CommandFormatWithFlag = "AT+CMGD={0},{1}";
 
         public CmgdCommand(int messageIndexToBeDeleted) 
 												: base(string.Format(CommandFormat, messageIndexToBeDeleted))
@@ -17,7 +17,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
         }
 
 				public CmgdCommand(DeleteSmsFlag deleteFlag)
-					: base(string.Format(CommandFormat2, 0, (int) deleteFlag))
+					: base(string.Format(CommandFormatWithFlag, 0, (int) deleteFlag))
 				{
 					PossibleResponseRegularExpression = CommonOkResponseRegex;
 					MessageIndexToBeDeleted = 0;

@@ -8,7 +8,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
     public class CmglExecutionCommand : RegexParsedCommand<CgmlExecutionResponse>
     {
         private const string CommandFormat = "AT+CMGL";
-        private const string CommandFormat2 = "AT+CMGL={0}";
+        private const string CommandFormatWithStatus = "AT+CMGL={0}";
         private const string RegularExpression = @"\r\n\+CMGL:\s?(?<smsitems>[\s\S]*\r\n)OK\r\n";
         public SmsStatus SmsItemStatus { get; set; }
 
@@ -19,7 +19,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
         }
 
         public CmglExecutionCommand(SmsStatus status)
-            : base(string.Format(CommandFormat2, (int)status), RegularExpression)
+            : base(string.Format(CommandFormatWithStatus, (int)status), RegularExpression)
         {
             ShouldNotRetry = true;
         }

@@ -24,9 +24,9 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
         {
             // The cast expects the base to return a CmgrExecutionResponse whose Item is set; Index
             // is the slot number that was formatted into the command.
-            var obj = (CmgrExecutionResponse) base.ParseExpectedSuccesfullResponse(match);
-            obj.Item.Index = Index;
-            return obj;
+            var response = (CmgrExecutionResponse) base.ParseExpectedSuccesfullResponse(match);
+            response.Item.Index = Index;
+            return response;
         }
     }
 }

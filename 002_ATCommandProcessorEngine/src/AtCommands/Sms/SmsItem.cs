@@ -25,10 +25,10 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
         public static SmsItem ParseModemSmsItemResponse(string response, bool containsIndex)
         {
             SmsItem smsItem = null;
-            string responseInLines = response.Trim();
+            string trimmedResponse = response.Trim();
             if (containsIndex)
             {
-                string[] items = responseInLines.Split(',');
+                string[] items = trimmedResponse.Split(',');
                 int index = int.Parse(items[0]);
                 int status = int.Parse(items[1]);
                 string reserved = items[2];
@@ -40,7 +40,7 @@ namespace ATCommandProcessorEngine.AtCommands.Sms
             }
             else
             {
-                string[] items = responseInLines.Split(',');
+                string[] items = trimmedResponse.Split(',');
                 int status;
                 status = int.TryParse(items[0], out status) ? status : 0;
                 string reserved = items[1];

@@ -24,7 +24,7 @@ namespace ATCommandProcessorEngine.Notifications.Huawei
                 ulong receivedBytes = ulong.Parse(responseMatch.Groups[5].Value, NumberStyles.AllowHexSpecifier);
 
                 uint maxUpload = uint.Parse(responseMatch.Groups[6].Value, NumberStyles.AllowHexSpecifier);
-                uint maxDonwload = uint.Parse(responseMatch.Groups[7].Value, NumberStyles.AllowHexSpecifier);
+                uint maxDownload = uint.Parse(responseMatch.Groups[7].Value, NumberStyles.AllowHexSpecifier);
 
                 response = new DsflowReportResponse()
                                {
@@ -34,7 +34,7 @@ namespace ATCommandProcessorEngine.Notifications.Huawei
                                    ReceivedBytes = receivedBytes,
                                    SentBytes = sentBytes,
                                    MaximumUploadSpeed = maxUpload,
-                                   MaximumDownloadSpeed = maxDonwload,
+                                   MaximumDownloadSpeed = maxDownload,
                                };
             }
 

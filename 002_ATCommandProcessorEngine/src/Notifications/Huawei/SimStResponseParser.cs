@@ -20,8 +20,8 @@ namespace ATCommandProcessorEngine.Notifications.Huawei
             // null, unlike the message parsers, which return a NullNotificationObject.
             if (responseMatch.Groups.Count == 2)
             {
-                int iSimStatus = int.Parse(responseMatch.Groups[1].Value);
-                response = new SimStResponse((SimStateType)iSimStatus);
+                int simStatus = int.Parse(responseMatch.Groups[1].Value);
+                response = new SimStResponse((SimStateType)simStatus);
             }
             return response;
         }

@@ -11,9 +11,9 @@ namespace ATCommandProcessorEngine.AtCommands.PhonebookOperations.Parser
     {
         public string CommandUsedToQueryEntries { get; private set; }
 
-        protected PhonebookEntryParserBase(string commandToUsedToQueryEntries)
+        protected PhonebookEntryParserBase(string commandUsedToQueryEntries)
         {
-            CommandUsedToQueryEntries = commandToUsedToQueryEntries;
+            CommandUsedToQueryEntries = commandUsedToQueryEntries;
         }
 
         public List<PhonebookEntry> ParseWholeResponse(string wholeResponse)
