@@ -62,8 +62,8 @@ namespace ATCommandProcessorEngine
 
                                 foreach (var handler in destinations)
                                 {
-                                    var attrs = (handler.Method.GetCustomAttributes(
-                                        typeof(Notifications.NotificationFilterAttribute), true));
+                                    var attrs = handler.Method.GetCustomAttributes(
+                                        typeof(Notifications.NotificationFilterAttribute), true);
 
                                     if (attrs.Length == 1)
                                     {

@@ -18,9 +18,7 @@ namespace ATCommandProcessorEngine.Common
 
             var distance = GetLevensteinDistance(firstString, secondString);
 
-            var value = (double)distance / (double)maxLen;
-
-            return 1 - value;
+            return 1 - (double)distance / maxLen;
         }
 
         public static int GetLevensteinDistance(this string firstString, string secondString)

@@ -15,7 +15,6 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
         /// 0,0,"ABC 1",2.
         /// </summary>
         private const string RegularExpression = @"\+COPS:\s(?<mode>[0-3])(?<formatAndOperator>,(?<format>[0-2]),(\""(?<oper>[^\""]*)\"")(,(?<act>[0-9]+))?)?";
-        private readonly int _timeout = 1;
 
         public NetworkRegistrationStatusCommand()
             : this(4)
@@ -25,8 +24,7 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
         public NetworkRegistrationStatusCommand(int timeoutInSeconds)
             : base(CommandFormat, typeof(NetworkRegistrationStatusResponse), RegularExpression)
         {
-            _timeout = timeoutInSeconds;
-            base.WaitTimeout = _timeout * 1000;
+            base.WaitTimeout = timeoutInSeconds * 1000;
         }
 
         /// <summary>
@@ -60,7 +58,7 @@ namespace ATCommandProcessorEngine.AtCommands.OperatorOperations
             if (opTag.Success)
             {
                 netResponse.Format = (OperatorIdentifierFormat)(int.Parse(match.Groups["format"].Value));
-                netResponse.Operator = match.Groups["oper"].Value; ;
+                netResponse.Operator = match.Groups["oper"].Value;
                 var accessTechnologyTag = match.Groups["act"];
                 if (accessTechnologyTag.Success)
                 {

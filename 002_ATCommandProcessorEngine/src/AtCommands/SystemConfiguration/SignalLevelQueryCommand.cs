@@ -8,8 +8,7 @@ namespace ATCommandProcessorEngine.AtCommands.SystemConfiguration
 
         public override AtCommandResponse ParseResponse(string response)
         {
-            var result = base.ParseResponse(response);
-            return result;
+            return base.ParseResponse(response);
         }
 
     }
