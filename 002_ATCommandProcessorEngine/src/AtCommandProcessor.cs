@@ -80,9 +80,9 @@ namespace ATCommandProcessorEngine
                                 }
                             }
                         }
-                        catch (Exception e1)
+                        catch (Exception exception)
                         {
-                            LoggerContext.Instance.LogException("Exception during ConnectionNotification", e1);
+                            LoggerContext.Instance.LogException("Exception during ConnectionNotification", exception);
                         }
                     }, e);
             }
@@ -129,9 +129,9 @@ namespace ATCommandProcessorEngine
                                         {
                                             h.ReceivedCommand(line);
                                         }
-                                        catch (Exception e1)
+                                        catch (Exception exception)
                                         {
-                                            LoggerContext.Instance.LogException("Exception during At Command Parsing",e1);
+                                            LoggerContext.Instance.LogException("Exception during At Command Parsing",exception);
                                         }
 
                                     }
@@ -141,9 +141,9 @@ namespace ATCommandProcessorEngine
                         }
                     }
                 }
-                catch (Exception e1)
+                catch (Exception exception)
                 {
-                    LoggerContext.Instance.LogException("Exception during At Command Parsing General Looping", e1);
+                    LoggerContext.Instance.LogException("Exception during At Command Parsing General Looping", exception);
                 }
             }, container);
         }
